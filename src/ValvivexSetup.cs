@@ -211,7 +211,7 @@ public class ValvivexSetup : MonoBehaviour
 
 		verticalInt += 31;
 		GUI.Label(new Rect(10,   verticalInt, 200, 21), refL.strAktSpielzeit);
-		tempStrg = refCtrl.FormatSeconds(refCtrl.spielzeit);
+		tempStrg = refCtrl.FormatSeconds((float) refCtrl.spielzeit);
 		tempStrg = GUI.TextField(new Rect(tb1, 		verticalInt + 3, 85, 20), tempStrg, 10);
 		if(GUI.Button(new Rect(tb1+95, 		verticalInt+3, 40, 20), 	"-"))	{ refCtrl.spielzeit--; }
 		if(GUI.Button(new Rect(tb1+140, 	verticalInt+3, 40, 20), 	"+"))	{ refCtrl.spielzeit++; }

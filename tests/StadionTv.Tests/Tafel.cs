@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Lädt die Szene des Starts in einem eigenen Datenordner und spricht mit ihr wie die Konsole.
+public class Tafel {
+	public string		ordner		= Path.Combine(Path.GetTempPath(), "stadiontv-" + Guid.NewGuid().ToString("N"));
+	public StringWriter	log			= new StringWriter();
+	public string		bild;
+	private int			anzeigen;
+
+	public Tafel(int _anzeigen = 1) {
+		anzeigen	= _anzeigen;
+		Console.SetOut(log);
+		Programm.Laden(ordner, anzeigen);
+		bild		= Player.Bildschirm();
+	}
+
+	public void Datei(string _name, byte[] _daten) {
+		Directory.CreateDirectory(Path.Combine(ordner, "AssetBundles"));
+		File.WriteAllBytes(Path.Combine(ordner, "AssetBundles", _name), _daten);
+	}
+
+	public void Neustart() {
+		Befehl("quit");
+		Programm.Laden(ordner, anzeigen);
+		bild		= Player.Bildschirm();
+	}
+
+	public string Befehl(params string[] _zeilen) {
+		foreach (string zeile in _zeilen) Assert.True(Programm.Befehl(zeile), zeile);
+		return bild = Player.Bildschirm();
+	}
+
+	// Klickt, was der Bildschirm mit diesem Text nummeriert (das n-te, wenn es mehrere gibt).
+	public string Klick(string _text, int _n = 0) { return Befehl("click " + Nummer(_text, _n)); }
+
+	public int Nummer(string _text, int _n = 0) {
+		return Regex.Matches(bild, @"\[(\d+)\] (?:\w+ "")?" + Regex.Escape(_text) + @"[""*\s]").Select(m => int.Parse(m.Groups[1].Value)).ElementAt(_n);
+	}
+
+	// Die Zeile eines Elements; null, wenn es nicht zu sehen ist.
+	public string Zeile(string _name) { return bild.Split('\n').FirstOrDefault(z => z.StartsWith("  " + _name + ":")); }
+
+	public string Text(string _name) { return Regex.Match(Zeile(_name), "Text \"([^\"]*)\"").Groups[1].Value; }
+
+	public string Farbe(string _name) { return Regex.Match(Zeile(_name), @"RGBA\([^)]*\)").Value; }
+}
