@@ -924,10 +924,13 @@ public class ValvivexSetup : MonoBehaviour
 			PlayerPrefs.SetFloat("OffsetHorizontal", refCtrl.offsetHorizontal);
 			PlayerPrefs.SetFloat("OffsetVertical", refCtrl.offsetVertical);
 
-			refCtrl.UpdateStrafzeiten();
-			refCtrl.SetSpielzeitDown();
-			refCtrl.UpdateStrafzeitFoul();
-			refCtrl.SetSpielzeitFarbe();
+			if(_tab == 1)
+			{
+				refCtrl.UpdateStrafzeiten();
+				refCtrl.SetSpielzeitDown();
+				refCtrl.UpdateStrafzeitFoul();
+				refCtrl.SetSpielzeitFarbe();
+			}
 		}
 
 		if(_tab == -1 || _tab == 3)

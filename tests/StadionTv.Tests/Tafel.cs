@@ -41,7 +41,9 @@ public class Tafel {
 	public string Klick(string _text, int _n = 0) { return Befehl("click " + Nummer(_text, _n)); }
 
 	public int Nummer(string _text, int _n = 0) {
-		return Regex.Matches(bild, @"\[(\d+)\] (?:\w+ "")?" + Regex.Escape(_text) + @"[""*\s]").Select(m => int.Parse(m.Groups[1].Value)).ElementAt(_n);
+		string text	= Regex.Escape(_text);
+		Match m		= Regex.Matches(bild, @"\[(\d+)\] (?:\w+ "")?" + text + @"[""*\s]|  " + text + @": .*\[(\d+)\]").ElementAt(_n);
+		return int.Parse(m.Groups[1].Value + m.Groups[2].Value);
 	}
 
 	// Die Zeile eines Elements; null, wenn es nicht zu sehen ist.
