@@ -160,6 +160,8 @@ public class Programm {
 				break;
 		}
 		Player.Bild();
+		// Was IMGUI auf eine Eingabe hin ändert, zeichnet erst das nächste Bild.
+		if (Array.IndexOf(new string[] { "click", "slide", "type", "drag" }, w[0]) >= 0 && Player.laeuft) Player.Bild();
 		return true;
 	}
 

@@ -117,9 +117,7 @@ namespace UnityEngine {
 
 		public static string TextField(Rect _rect, string _text, int _maxLength) {
 			Steuer s		= Neu("TextField", _rect, _text);
-			object key		= s.name ?? (object) (steuer.Count - 1);
-			if (Geklickt(s, 0)) fokus = key;
-			s.fokus			= Equals(fokus, key);
+			s.fokus			= Equals(fokus, s.name ?? (object) (steuer.Count - 1));
 			if (s.fokus && s.aktiv && Player.getippt != null) {
 				string neu		= Player.getippt.Length > _maxLength ? Player.getippt.Substring(0, _maxLength) : Player.getippt;
 				Player.getippt	= null;

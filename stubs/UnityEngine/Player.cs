@@ -140,9 +140,10 @@ namespace UnityEngine {
 				GUI.schiebWert		= _wert.Value;
 				return true;
 			}
+			GUI.Steuer st			= GUI.steuer[ziel[0]];
 			GUI.klick				= ziel[0];
 			GUI.segment				= ziel[1];
-			if (GUI.steuer[ziel[0]].art != "TextField") GUI.fokus = null;
+			if (st.aktiv) GUI.fokus = st.art == "TextField" ? st.name ?? (object) ziel[0] : null;
 			return true;
 		}
 

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using System.Text;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -25,6 +27,33 @@ public class Tafel {
 		Directory.CreateDirectory(Path.Combine(ordner, "AssetBundles"));
 		File.WriteAllBytes(Path.Combine(ordner, "AssetBundles", _name), _daten);
 	}
+
+	// Ein schwarzes PNG dieser Größe.
+	public static byte[] Png(int _breite, int _hoehe) {
+		MemoryStream zeilen = new MemoryStream(), png = new MemoryStream();
+		using (ZLibStream z = new ZLibStream(zeilen, CompressionLevel.Fastest)) {
+			for (int y = 0; y < _hoehe; y++) z.Write(new byte[1 + _breite * 3]);
+		}
+		png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
+		Block(png, "IHDR", Zahl(_breite).Concat(Zahl(_hoehe)).Concat(new byte[] { 8, 2, 0, 0, 0 }).ToArray());
+		Block(png, "IDAT", zeilen.ToArray());
+		Block(png, "IEND", new byte[0]);
+		return png.ToArray();
+	}
+
+	static void Block(Stream _png, string _typ, byte[] _daten) {
+		byte[] inhalt	= Encoding.ASCII.GetBytes(_typ).Concat(_daten).ToArray();
+		uint crc		= 0xFFFFFFFF;
+		foreach (byte b in inhalt) {
+			crc ^= b;
+			for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+		}
+		_png.Write(Zahl(_daten.Length));
+		_png.Write(inhalt);
+		_png.Write(Zahl((int) ~crc));
+	}
+
+	static byte[] Zahl(int _wert) { return new byte[] { (byte) (_wert >> 24), (byte) (_wert >> 16), (byte) (_wert >> 8), (byte) _wert }; }
 
 	public void Neustart() {
 		Befehl("quit");
