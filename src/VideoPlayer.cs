@@ -31,6 +31,7 @@ public class VideoPlayer : MonoBehaviour {
 		 // earlier shows the panel with no texture yet.
 		 gt.texture = wwwData.GetMovieTexture();
 	m = gt.texture as MovieTexture;
+	m.Play();
 	 }                   
 		                 
 	

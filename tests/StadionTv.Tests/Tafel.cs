@@ -16,8 +16,9 @@ public class Tafel {
 	public string		bild;
 	private int			anzeigen;
 
-	public Tafel(int _anzeigen = 1) {
+	public Tafel(int _anzeigen = 1, string _ordner = null) {
 		anzeigen	= _anzeigen;
+		ordner		= _ordner ?? ordner;
 		Console.SetOut(log);
 		Programm.Laden(ordner, anzeigen);
 		bild		= Player.Bildschirm();
