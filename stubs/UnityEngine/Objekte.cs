@@ -83,11 +83,9 @@ namespace UnityEngine {
 
 	public class HideInInspector : System.Attribute { }
 
-	public class YieldInstruction { }
+	public class Coroutine { }
 
-	public class Coroutine : YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction {
+	public class WaitForSeconds {
 		internal float sekunden;
 
 		public WaitForSeconds(float _sekunden) { sekunden = _sekunden; }

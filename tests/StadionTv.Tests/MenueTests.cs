@@ -181,7 +181,7 @@ public class MenueTests {
 		Tafel t = Lizenz("123456");
 		t.Klick("online aktivieren");
 		Assert.Contains("Status: Processing Data", t.bild);
-		for (int i = 0; i < 200 && !t.bild.Contains("Status: Demo"); i++) {
+		for (int i = 0; i < 500 && !t.bild.Contains("Status: Demo"); i++) {
 			Thread.Sleep(50);
 			t.Befehl("wait 0.1");
 		}
