@@ -40,21 +40,16 @@ namespace UnityEngine {
 		internal static object			fokus;			// the focused control's name, else its number in the pass
 		private static string			naechsterName;
 		private static Rect				fenster;
-		private static Vector2			ursprung;
-		private static Stack<Vector2>	stapel		= new Stack<Vector2>();
 
 		// Called before each OnGUI: Unity starts every call with the same state.
 		internal static void Beginnen() {
 			enabled			= true;
 			changed			= false;
 			naechsterName	= null;
-			ursprung		= Vector2.zero;
-			stapel.Clear();
 		}
 
 		static Steuer Neu(string _art, Rect _rect, string _text) {
-			Steuer s		= new Steuer { art = _art, text = _text, name = naechsterName, aktiv = enabled };
-			s.rect			= new Rect(_rect.x + ursprung.x, _rect.y + ursprung.y, _rect.width, _rect.height);
+			Steuer s		= new Steuer { art = _art, text = _text, name = naechsterName, aktiv = enabled, rect = _rect };
 			naechsterName	= null;
 			steuer.Add(s);
 			return s;
@@ -62,17 +57,10 @@ namespace UnityEngine {
 
 		static bool Geklickt(Steuer _s, int _segment) { return _s.aktiv && klick == steuer.Count - 1 && segment == _segment; }
 
-		static void Verschieben(float _x, float _y) {
-			stapel.Push(ursprung);
-			ursprung		= new Vector2(ursprung.x + _x, ursprung.y + _y);
-		}
-
 		public static Rect Window(int _id, Rect _rect, WindowFunction _func, string _text) {
 			Neu("Window", _rect, _text);
 			fenster			= _rect;
-			Verschieben(_rect.x, _rect.y);
 			_func(_id);
-			ursprung		= stapel.Pop();
 			return fenster;
 		}
 
@@ -83,15 +71,11 @@ namespace UnityEngine {
 			Player.ziehen	= null;
 		}
 
-		public static void BeginGroup(Rect _rect) { Verschieben(_rect.x, _rect.y); }
-		public static void EndGroup() { ursprung = stapel.Pop(); }
-
-		public static Vector2 BeginScrollView(Rect _rect, Vector2 _scroll, Rect _view) {
-			Verschieben(_rect.x - _scroll.x, _rect.y - _scroll.y);
-			return _scroll;
-		}
-
-		public static void EndScrollView() { ursprung = stapel.Pop(); }
+		// Only the window's own place is shown, so groups and scroll views move nothing here.
+		public static void BeginGroup(Rect _rect) { }
+		public static void EndGroup() { }
+		public static Vector2 BeginScrollView(Rect _rect, Vector2 _scroll, Rect _view) { return _scroll; }
+		public static void EndScrollView() { }
 
 		public static void Box(Rect _rect, string _text) { Neu("Box", _rect, _text); }
 		public static void Label(Rect _rect, string _text) { Neu("Label", _rect, _text); }

@@ -103,10 +103,8 @@ public class MenueTests {
 
 	[Fact]
 	public void HintergrundbildZeigtNurDenStandUeberDemBild() {
-		Tafel t = new Tafel();
+		Tafel t = Offen("Einstellungen");
 		t.Datei("Background.png", Tafel.Png(1280, 720));
-		t.Befehl("escape");
-		t.Klick("Einstellungen");
 		t.Klick("ein", 2);
 		Assert.StartsWith("=== Anzeige 1: 1280x720", t.bild);
 		t.Befehl("wait 0.5");
