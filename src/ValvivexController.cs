@@ -41,9 +41,10 @@ public class ValvivexController : MonoBehaviour {
 	/// <summary>
 	/// These are the period end times in seconds for counting up, and the period lengths for
 	/// counting down. zyklus indexes this array and can reach 6, so it needs at least seven
-	/// entries. The last, very large entry keeps index 6 readable after the final period.
+	/// entries. The last entry keeps index 6 readable after the final period: counting down, the
+	/// clock then stands at 0.
 	/// </summary>
-	public int[] 				zeiten 				= new int[] { 180, 360, 420, 480, 540, 600, 100000 };
+	public int[] 				zeiten 				= new int[] { 180, 360, 420, 480, 540, 600, 0 };
 	public bool 				spielzeitFarbwechsel = true;
 	private int					zyklus;
 	public bool 				spielzeitUpDwn;

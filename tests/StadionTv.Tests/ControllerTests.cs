@@ -74,6 +74,14 @@ public class ControllerTests {
 		t.Befehl("wait 140");
 		Assert.Equal("2", t.Text("goPeriode"));
 		Assert.Equal("06:00", t.Text("goSpielzeit"));
+		t.Befehl("escape");
+		t.Klick("Spieldaten");
+		for (int i = 0; i < 4; i++) t.Klick("+", 1);
+		t.Befehl("escape", "space", "wait 601");
+		Assert.Equal("00:00", t.Text("goSpielzeit"));
+		t.Befehl("escape");
+		t.Klick("Einstellungen");
+		Assert.Equal("00:00", t.Text("goSpielzeit"));
 	}
 
 	[Fact]
