@@ -110,7 +110,7 @@ public class ValvivexSetup : MonoBehaviour
 		{
 			if(boxHeightX != boxHeight)
 			{
-				boxHeight = (int)Mathf.Lerp(boxHeightX, boxHeight, Time.deltaTime * 35.0f);
+				boxHeight = boxHeightX - (int)Mathf.Lerp(boxHeightX - boxHeight, 0, Time.deltaTime * 35.0f);
 				scImportRect.height = boxHeight;
 			}
 			if(toolbarInt == 3)
@@ -227,11 +227,11 @@ public class ValvivexSetup : MonoBehaviour
 		GUI.Label(new Rect(10,   verticalInt, 200, 21), refL.strAktSpielstand);
 		tempStrg = refCtrl.heimTore.ToString();
 		tempStrg = GUI.TextField(new Rect(tb1, 		verticalInt + 3, 40, 20), tempStrg, 2);
-		refCtrl.heimTore = int.Parse(tempStrg);
+		if(int.TryParse(tempStrg, out tempInt)) { refCtrl.heimTore = tempInt; }
 
 		tempStrg = refCtrl.gastTore.ToString();
 		tempStrg = GUI.TextField(new Rect(tb1 + 45, verticalInt + 3, 40, 20), tempStrg, 2);
-		refCtrl.gastTore = int.Parse(tempStrg);
+		if(int.TryParse(tempStrg, out tempInt)) { refCtrl.gastTore = tempInt; }
 
 		verticalInt += 31;
 
@@ -253,53 +253,53 @@ public class ValvivexSetup : MonoBehaviour
 		{
 				tempStrg = (refCtrl.zeiten[0] / 60).ToString();
 				tempStrg = GUI.TextField(new Rect(tb1, 		verticalInt + 3, 40, 20), tempStrg, 2);
-				refCtrl.zeiten[0] = int.Parse(tempStrg) * 60;
+				if(int.TryParse(tempStrg, out tempInt)) { refCtrl.zeiten[0] = tempInt * 60; }
 
 				tempStrg = ((refCtrl.zeiten[1] - refCtrl.zeiten[0]) / 60).ToString();
 				tempStrg = GUI.TextField(new Rect(tb1 + 45, verticalInt + 3, 40, 20), tempStrg, 2);
-				refCtrl.zeiten[1] = (int.Parse(tempStrg) * 60) + refCtrl.zeiten[0];
+				if(int.TryParse(tempStrg, out tempInt)) { refCtrl.zeiten[1] = (tempInt * 60) + refCtrl.zeiten[0]; }
 
 				tempStrg = ((refCtrl.zeiten[2] - refCtrl.zeiten[1]) / 60).ToString();
 				tempStrg = GUI.TextField(new Rect(tb1+95, 	verticalInt + 3, 40, 20), tempStrg, 2);
-				refCtrl.zeiten[2] = (int.Parse(tempStrg) * 60) + refCtrl.zeiten[1];
+				if(int.TryParse(tempStrg, out tempInt)) { refCtrl.zeiten[2] = (tempInt * 60) + refCtrl.zeiten[1]; }
 
 				tempStrg = ((refCtrl.zeiten[3] - refCtrl.zeiten[2]) / 60).ToString();
 				tempStrg = GUI.TextField(new Rect(tb1+140, 	verticalInt + 3, 40, 20), tempStrg, 2);
-				refCtrl.zeiten[3] = (int.Parse(tempStrg) * 60) + refCtrl.zeiten[2];
+				if(int.TryParse(tempStrg, out tempInt)) { refCtrl.zeiten[3] = (tempInt * 60) + refCtrl.zeiten[2]; }
 
 				tempStrg = ((refCtrl.zeiten[4] - refCtrl.zeiten[3]) / 60).ToString();
 				tempStrg = GUI.TextField(new Rect(tb1+190, 	verticalInt + 3, 40, 20), tempStrg, 2);
-				refCtrl.zeiten[4] = (int.Parse(tempStrg) * 60) + refCtrl.zeiten[3];
+				if(int.TryParse(tempStrg, out tempInt)) { refCtrl.zeiten[4] = (tempInt * 60) + refCtrl.zeiten[3]; }
 
 				tempStrg = ((refCtrl.zeiten[5] - refCtrl.zeiten[4]) / 60).ToString();
 				tempStrg = GUI.TextField(new Rect(tb1+235, 	verticalInt + 3, 40, 20), tempStrg, 2);
-				refCtrl.zeiten[5] = (int.Parse(tempStrg) * 60) + refCtrl.zeiten[4];
+				if(int.TryParse(tempStrg, out tempInt)) { refCtrl.zeiten[5] = (tempInt * 60) + refCtrl.zeiten[4]; }
 		}
 		else
 		{
 				tempStrg = (refCtrl.zeiten[0] / 60).ToString();
 				tempStrg = GUI.TextField(new Rect(tb1, 		verticalInt + 3, 40, 20), tempStrg, 4);
-				refCtrl.zeiten[0] = int.Parse(tempStrg) * 60;
+				if(int.TryParse(tempStrg, out tempInt)) { refCtrl.zeiten[0] = tempInt * 60; }
 
 				tempStrg = (refCtrl.zeiten[1] / 60).ToString();
 				tempStrg = GUI.TextField(new Rect(tb1 + 45, verticalInt + 3, 40, 20), tempStrg, 4);
-				refCtrl.zeiten[1] = int.Parse(tempStrg) * 60;
+				if(int.TryParse(tempStrg, out tempInt)) { refCtrl.zeiten[1] = tempInt * 60; }
 
 				tempStrg = (refCtrl.zeiten[2] / 60).ToString();
 				tempStrg = GUI.TextField(new Rect(tb1 + 95, verticalInt + 3, 40, 20), tempStrg, 4);
-				refCtrl.zeiten[2] = int.Parse(tempStrg) * 60;
+				if(int.TryParse(tempStrg, out tempInt)) { refCtrl.zeiten[2] = tempInt * 60; }
 
 				tempStrg = (refCtrl.zeiten[3] / 60).ToString();
 				tempStrg = GUI.TextField(new Rect(tb1 +140, verticalInt + 3, 40, 20), tempStrg, 4);
-				refCtrl.zeiten[3] = int.Parse(tempStrg) * 60;
+				if(int.TryParse(tempStrg, out tempInt)) { refCtrl.zeiten[3] = tempInt * 60; }
 
 				tempStrg = (refCtrl.zeiten[4] / 60).ToString();
 				tempStrg = GUI.TextField(new Rect(tb1 +190, verticalInt + 3, 40, 20), tempStrg, 4);
-				refCtrl.zeiten[4] = int.Parse(tempStrg) * 60;
+				if(int.TryParse(tempStrg, out tempInt)) { refCtrl.zeiten[4] = tempInt * 60; }
 
 				tempStrg = (refCtrl.zeiten[5] / 60).ToString();
 				tempStrg = GUI.TextField(new Rect(tb1 +235, verticalInt + 3, 40, 20), tempStrg, 4);
-				refCtrl.zeiten[5] = int.Parse(tempStrg) * 60;
+				if(int.TryParse(tempStrg, out tempInt)) { refCtrl.zeiten[5] = tempInt * 60; }
 		}
 
 		if(faktorVALVIVEX) { } else 	{ GUI.enabled = true; }
@@ -308,7 +308,7 @@ public class ValvivexSetup : MonoBehaviour
 		if(faktorVALVIVEX) { } else 	{ GUI.enabled = false; }
 		tempStrg = (refCtrl.strafzeit / 60).ToString();
 		tempStrg = GUI.TextField(new Rect(tb1, 		verticalInt + 3, 40, 20), tempStrg, 2);
-		refCtrl.strafzeit = int.Parse(tempStrg) * 60;
+		if(int.TryParse(tempStrg, out tempInt)) { refCtrl.strafzeit = tempInt * 60; }
 		if(faktorVALVIVEX) { } else { GUI.enabled = true; 	GUI.Label(new Rect(tb1 + 50, verticalInt, 350, 21), refL.strDemoInf); }
 
 		verticalInt += 31;
@@ -358,7 +358,7 @@ public class ValvivexSetup : MonoBehaviour
 
 		tempStrg = tempFloat.ToString("f2");
 		tempStrg = GUI.TextField(new Rect(tb1 + 110, verticalInt + 3, 44, 20), tempStrg, 4);
-		tempFloat = float.Parse(tempStrg);
+		if(!float.TryParse(tempStrg, out tempFloat)) { tempFloat = refCtrl.offsetHorizontal; }
 		if(refCtrl.offsetHorizontal != tempFloat)
 		{
 			refCtrl.offsetHorizontal = tempFloat;
@@ -373,7 +373,7 @@ public class ValvivexSetup : MonoBehaviour
 
 		tempStrg = tempFloat.ToString("f2");
 		tempStrg = GUI.TextField(new Rect(tb1 + 110, verticalInt + 3, 44, 20), tempStrg, 4);
-		tempFloat = float.Parse(tempStrg);
+		if(!float.TryParse(tempStrg, out tempFloat)) { tempFloat = refCtrl.offsetVertical; }
 		if(refCtrl.offsetVertical != tempFloat)
 		{
 			refCtrl.offsetVertical = tempFloat;

@@ -20,6 +20,7 @@ public class MenueTests {
 		t.Befehl("escape");
 		Assert.Contains("Window \"VALVIVEX Stadion tv\"", t.bild);
 		t.Befehl("q", "space", "wait 1");
+		Assert.Contains("Größe 750x344", t.bild);
 		Assert.Equal("0", t.Text("goSpielstandHeim"));
 		Assert.Equal("00:00", t.Text("goSpielzeit"));
 		t.Befehl("drag 5000 -300");
@@ -63,13 +64,12 @@ public class MenueTests {
 	}
 
 	[Fact]
-	public void EinLeeresOderFalschesStandfeldLaesstDenStandUndWirdGeloggt() {
+	public void EinLeeresOderFalschesStandfeldLaesstDenStand() {
 		Tafel t = Offen("Spieldaten");
 		t.Befehl("escape", "q", "escape");
 		t.Klick("1");
-		t.Befehl("type ");
-		Assert.Contains("FormatException", t.log.ToString());
-		t.Befehl("type x");
+		t.Befehl("type ", "type x");
+		Assert.DoesNotContain("Exception", t.log.ToString());
 		Assert.Equal("1", t.Text("goSpielstandHeim"));
 		Assert.Contains("TextField \"1\"", t.bild);
 	}
@@ -113,6 +113,9 @@ public class MenueTests {
 		Assert.Null(t.Zeile("goSpielzeit"));
 		Assert.Null(t.Zeile("goHeimName"));
 		t.Befehl("slide " + t.Nummer("0.75") + " 0.6");
+		t.Klick("0.60");
+		t.Befehl("type ");
+		Assert.DoesNotContain("Exception", t.log.ToString());
 		Assert.Contains("bei (-286, 285.1)", t.Zeile("goSpielstandHeim"));
 		t.Befehl("escape", "space", "wait 1", "q");
 		Assert.Equal("1", t.Text("goSpielstandHeim"));
