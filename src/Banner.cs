@@ -106,6 +106,7 @@ public class Banner : MonoBehaviour {
 		// A missing file leaves the previous banner and preview unchanged. At start with no
 		// Banner1.png, no texture is set.
 		if (File.Exists (Application.dataPath+"/AssetBundles/Banner"+_num+".png")) {		// Prüfe, ob in AssetBundles ein Banner 'Banner"+_num+".png' vorhanden ist
+			Destroy(goWerbebanner.GetComponent<RawImage>().texture);							// vorigen Banner freigeben
 			goWerbebanner.GetComponent<RawImage>().texture = LoadPNG(Application.dataPath+"/AssetBundles/Banner"+_num+".png");	// Werbebanner aus AssetBundles laden
 			goWerbebannerVorschau.GetComponent<RawImage>().texture=goWerbebanner.GetComponent<RawImage>().texture;				// Vorschau - Banner auf Screen
 			if (goWerbebanner.GetComponent<RawImage>().texture==null) {

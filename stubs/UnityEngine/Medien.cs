@@ -11,6 +11,7 @@ using StbImageSharp;
 namespace UnityEngine {
 
 	public class Texture : Object {
+		internal static int imSpeicher;				// textures made and not destroyed
 		public int width { get; protected set; }
 		public int height { get; protected set; }
 	}
@@ -19,6 +20,7 @@ namespace UnityEngine {
 
 	public class Texture2D : Texture {
 		public Texture2D(int _width, int _height, TextureFormat _format, bool _mipChain) {
+			imSpeicher++;
 			width	= _width;
 			height	= _height;
 		}

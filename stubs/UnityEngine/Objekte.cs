@@ -9,6 +9,9 @@ namespace UnityEngine {
 		public string name;
 
 		public static implicit operator bool(Object _objekt) { return !ReferenceEquals(_objekt, null); }
+
+		// Only a texture holds memory here, which it gives back.
+		public static void Destroy(Object _objekt) { if (_objekt is Texture) Texture.imSpeicher--; }
 	}
 
 	public class GameObject : Object {

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (not Unity's code): the player. It loads the scene that the start has built,
 // runs its frames and coroutines, takes the start's input and prints what each display shows as text, in
-// place of the renderer.
+// place of the renderer, and how many textures are in memory.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -32,6 +32,7 @@ namespace UnityEngine {
 			routinen.Clear();
 			ziele.Clear();
 			GUI.steuer.Clear();
+			Texture.imSpeicher		= 0;
 			Display.displays		= new Display[_anzeigen];
 			for (int i = 0; i < _anzeigen; i++) Display.displays[i] = new Display();
 			Display.displays[0].aktiv = true;
@@ -165,6 +166,7 @@ namespace UnityEngine {
 				}
 				if (d == 0) BeschreibenGUI(s);
 			}
+			s.AppendLine("Texturen im Speicher: " + Texture.imSpeicher);
 			return s.ToString();
 		}
 

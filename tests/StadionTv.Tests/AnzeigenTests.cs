@@ -64,6 +64,7 @@ public class AnzeigenTests {
 		Assert.Contains("Textur 1200x100 bei (640, 50)", t.Zeile("goWerbebannerVorschau"));
 		t.Befehl("2", "3");
 		Assert.Contains("Textur 2400x90 bei (1200, 45)", t.Zeile("goWerbebanner"));
+		Assert.Contains("Texturen im Speicher: 2", t.bild);
 		t.Befehl("p");
 		Assert.Null(t.Zeile("goWerbebanner"));
 		t.Klick("buttBanner");
