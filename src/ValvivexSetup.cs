@@ -167,8 +167,8 @@ public class ValvivexSetup : MonoBehaviour
 	{
 		GUI.DragWindow(new Rect(0, 0, scImportRect.width - 35, 20));
 
-		GUI.BeginGroup(new Rect(2, 2, (float)(boxWidth - 4), (float)(boxHeight - 4)));
-		GUI.Box(new Rect(3, 22, (float)(boxWidth - 6), (float)(boxHeight - 24)), string.Empty);
+		GUI.BeginGroup(new Rect(2, 2, boxWidth - 4, boxHeight - 4));
+		GUI.Box(new Rect(3, 22, boxWidth - 6, boxHeight - 24), string.Empty);
 
 		if(GUI.Button(new Rect(boxWidth - 33, 4, 25, 20), 	"X"))	{ setup = false; } // Ende Dragwindow
 
