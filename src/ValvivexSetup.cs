@@ -39,7 +39,7 @@ public class ValvivexSetup : MonoBehaviour
 	private string		tempStrg			= string.Empty;
 	private float		tempFloat			= 0.0f;
 	private int			tempInt				= 0;
-	private Rect 		scImportRect		= new Rect(74, 53, 750, 0);
+	private Rect 		setupRect			= new Rect(74, 53, 750, 0);
 	private int 		toolbarInt			= 1;
 	private int 		oldToolbarInt		= 1;
 	private float		verzoegerung		= 0;
@@ -98,8 +98,8 @@ public class ValvivexSetup : MonoBehaviour
 
 	void Start()
 	{
-		 scImportRect.width  = boxWidth;
-		 scImportRect.height = boxHeight;
+		 setupRect.width  = boxWidth;
+		 setupRect.height = boxHeight;
 	}
 
 	// =======================================================================
@@ -111,7 +111,7 @@ public class ValvivexSetup : MonoBehaviour
 			if(boxHeightX != boxHeight)
 			{
 				boxHeight = boxHeightX - (int)Mathf.Lerp(boxHeightX - boxHeight, 0, Time.deltaTime * 35.0f);
-				scImportRect.height = boxHeight;
+				setupRect.height = boxHeight;
 			}
 			if(toolbarInt == 3)
 			{
@@ -155,17 +155,17 @@ public class ValvivexSetup : MonoBehaviour
 
 		if(setup)
 		{
-			scImportRect = GUI.Window(44, scImportRect, ScImportFenster, "VALVIVEX Stadion tv");
-			scImportRect.x = Mathf.Clamp(scImportRect.x, 0, Screen.width - scImportRect.width);
-			scImportRect.y = Mathf.Clamp(scImportRect.y, 0, Screen.height - scImportRect.height);
+			setupRect = GUI.Window(44, setupRect, SetupFenster, "VALVIVEX Stadion tv");
+			setupRect.x = Mathf.Clamp(setupRect.x, 0, Screen.width - setupRect.width);
+			setupRect.y = Mathf.Clamp(setupRect.y, 0, Screen.height - setupRect.height);
 		}
 	}
 
 	// =======================================================================
 
-	void ScImportFenster(int windowID)
+	void SetupFenster(int windowID)
 	{
-		GUI.DragWindow(new Rect(0, 0, scImportRect.width - 35, 20));
+		GUI.DragWindow(new Rect(0, 0, setupRect.width - 35, 20));
 
 		GUI.BeginGroup(new Rect(2, 2, boxWidth - 4, boxHeight - 4));
 		GUI.Box(new Rect(3, 22, boxWidth - 6, boxHeight - 24), string.Empty);
