@@ -9,7 +9,7 @@ public class VideoPlayer : MonoBehaviour {
 	public  GameObject goVideo;
 	private bool       showVideo;
 	private WWW        wwwData;
-	private RawImage   gt;
+	private RawImage   riVideo;
 	public MovieTexture m;
 	private void Start()
 	{
@@ -26,11 +26,11 @@ public class VideoPlayer : MonoBehaviour {
 		while(wwwData.isDone == false)
 			yield return null;
 
-	gt = goVideo.GetComponent<RawImage>();
+	riVideo = goVideo.GetComponent<RawImage>();
 		 // The load is read only after isDone, so the texture is assigned once; pressing the key
 		 // earlier shows the panel with no texture yet.
-		 gt.texture = wwwData.GetMovieTexture();
-	m = gt.texture as MovieTexture;
+		 riVideo.texture = wwwData.GetMovieTexture();
+	m = riVideo.texture as MovieTexture;
 	m.Play();
 	 }                   
 		                 
